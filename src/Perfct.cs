@@ -1,0 +1,7 @@
+/// <summary>
+/// The perfect streak that BarPoint counts and resets.
+/// </summary>
+public class Perfct
+{
+    public static int perefectcounter;
+}
