@@ -45,6 +45,7 @@ public class Booster : MonoBehaviour {
         {
             Vibration.Vibrate(15);
             Genral.BOOSTSPEED = true;
+            Genral.IMMUNE = true;
             // Only hidden here; the object stays two more seconds.
             gameObject.GetComponent<MeshRenderer>().enabled = false;
             particleHandler.GetComponent<BallParticlesHandler>().gemParticle.SetActive(true);

@@ -284,6 +284,48 @@ public class JobTests
     }
 
     [Fact]
+    public void BoosterPlacesTheNextOneAndItsPickupMakesTheBallImmuneForTenSeconds()
+    {
+        BallParticlesHandler particles = Particles();
+        GameObject ball = Make("Ball", "Player");
+        var ballCollider = ball.AddComponent<Collider>();
+        GameObject first = Make("Booster", "booster", 10);
+        first.AddComponent<MeshRenderer>().enabled = false;
+        var booster = first.AddComponent<Booster>();
+        booster.positions = new[] { new Vector3(1, 2, 0) };
+        booster.booster = first;
+        booster.distance = 20;
+        BarPoint black = Ring(new Color(0, 0, 0)), later = Ring(new Color(0, 0, 0));
+        Frames(1);
+        Assert.Single(GameObject.FindGameObjectsWithTag("booster"));
+
+        ball.transform.position = new Vector3(0, 0, 11);
+        Frames(1);
+        GameObject next = GameObject.FindGameObjectsWithTag("booster").Last();
+        Assert.Equal(1, next.transform.position.x);
+        Assert.Equal(2, next.transform.position.y);
+        Assert.InRange(next.transform.position.z, 210, 290);
+        Assert.True(next.GetComponent<MeshRenderer>().enabled);
+        Frames(101);
+        Assert.False(first);
+        Assert.True(next);
+
+        StringWriter log = Log();
+        next.SendMessage("OnTriggerEnter", ballCollider);
+        Assert.Contains("Vibrate 15 ms", log.ToString());
+        Assert.False(next.GetComponent<MeshRenderer>().enabled);
+        Assert.True(particles.gemParticle.activeSelf);
+        Hit(black, ball);
+        Assert.Equal(0, BarPoint.score);
+        Frames(101);
+        Assert.False(next);
+
+        Frames(420);
+        Hit(later, ball);
+        Assert.Equal(-10, BarPoint.score);
+    }
+
+    [Fact]
     public void AnimatedRingStartsNearTheBallAndGoesAtCubeOff()
     {
         GameObject ball = Make("Ball", "Player");
