@@ -39,7 +39,7 @@ public class GameController : MonoBehaviour
 
     void Init()
     {
-       
+        AndroidPermissionsUsage.Instance.InitiatePermissionsUsage();
     }
     
     public void SpawnPlateform() //this function is going to call when the player has completly passed a few track and is very near to end of current one.

@@ -394,4 +394,24 @@ public class JobTests
         Assert.Single(first.firstRings, r => r.activeSelf);
         Assert.Single(first.secondRing, r => r.activeSelf);
     }
+
+    [Fact]
+    public void GameStartAsksForStorageOnlyOnAndroidWithoutWriteAccess()
+    {
+        StringWriter log = Log();
+        Make("GameController").AddComponent<GameController>();
+        Frames(1);
+        Assert.Empty(log.ToString());
+
+        Application.platform = RuntimePlatform.Android;
+        for (int start = 0; start < 2; start++)
+        {
+            Host.Clear();
+            Make("GameController").AddComponent<GameController>();
+            Frames(1);
+        }
+        string[] storage = { "android.permission.WRITE_EXTERNAL_STORAGE", "android.permission.READ_EXTERNAL_STORAGE" };
+        Assert.Equal(new[] { "Permission dialog: " + string.Join(", ", storage), "permissions granted", "permissions granted" },
+            log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries));
+    }
 }
