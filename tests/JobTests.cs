@@ -114,6 +114,7 @@ public class JobTests
         Assert.Equal(2.5, ball.GetComponent<BallInputHandler>().horizontalInput, 3);
         Frames(1);
         Assert.Equal(Math.Sin(2.5 * Math.PI / 180), ball.BallParent.transform.rotation.z, 4);
+        Assert.Equal(0, ball.GetComponent<BallInputHandler>().horizontalInput);
     }
 
     [Fact]
@@ -261,7 +262,8 @@ public class JobTests
         Assert.False(brick.gameObject.activeSelf);
         var pieces = Physics.OverlapSphere(brick.transform.position, 1).Select(c => c.GetComponent<Rigidbody>()).Where(r => r != null).ToList();
         Assert.Equal(125, pieces.Count);
-        Assert.All(pieces, r => Assert.True(Vector3.Distance(r.position + r.velocity, brick.transform.position) > Vector3.Distance(r.position, brick.transform.position)));
+        Vector3 centre = brick.transform.position - new Vector3(0, brick.explosionUpward, 0);
+        Assert.All(pieces, r => Assert.True(Vector3.Distance(r.position + r.velocity * 0.01f, centre) > Vector3.Distance(r.position, centre)));
         Frames(101);
         Assert.Empty(Physics.OverlapSphere(brick.transform.position, 1));
     }
@@ -271,6 +273,9 @@ public class JobTests
     {
         Explotion brick = Brick();
         TextMesh label = brick.transform.GetChild(0).GetComponent<TextMesh>();
+        // A brick of 1 would burst at -1 and hide the floor.
+        while (label.text == "1")
+            label = (brick = Brick()).transform.GetChild(0).GetComponent<TextMesh>();
         string number = label.text;
         Genral.boolgamover = true;
         Hit(brick, Make("Ball", "Player"));
