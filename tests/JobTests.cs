@@ -195,7 +195,7 @@ public class JobTests
     {
         BallParticlesHandler particles = Particles();
         GameObject ball = Make("Ball", "Player");
-        BarPoint blue = Ring(new Color(0, 0, 1)), black = Ring(new Color(0, 0, 0));
+        BarPoint blue = Ring(Blue.color), black = Ring(Black.color);
         Perfct.perefectcounter = 2;
         Frames(1);
         StringWriter log = Log();
@@ -221,7 +221,7 @@ public class JobTests
     {
         Particles();
         GameObject ball = Make("Ball", "Player");
-        BarPoint red = Ring(new Color(1, 0, 0)), black = Ring(new Color(0, 0, 0));
+        BarPoint red = Ring(new Color(1, 0, 0)), black = Ring(Black.color);
         Perfct.perefectcounter = 3;
         Frames(1);
         Hit(red, ball);
@@ -300,7 +300,7 @@ public class JobTests
         booster.positions = new[] { new Vector3(1, 2, 0) };
         booster.booster = first;
         booster.distance = 20;
-        BarPoint black = Ring(new Color(0, 0, 0)), later = Ring(new Color(0, 0, 0));
+        BarPoint black = Ring(Black.color), later = Ring(Black.color);
         Frames(1);
         Assert.Single(GameObject.FindGameObjectsWithTag("booster"));
 
