@@ -51,17 +51,21 @@ public class BarPoint : MonoBehaviour {
         {
             IMMUNITY_TIMER = IMMUNITY_TIMER + Time.deltaTime;
 
-            // After 10 seconds immunity ends, and the timer restarts from immunityTimeLimit rather
-            // than zero, so with the default 5 the next immunity lasts 5 seconds.
+            // After 10 seconds immunity ends, and the timer restarts from zero.
             if (IMMUNITY_TIMER > 10)
             {
                 Genral.IMMUNE = false;
 
                 gameObject.GetComponent<MeshCollider>().enabled = true;
 
-                IMMUNITY_TIMER = immunityTimeLimit;
+                IMMUNITY_TIMER = 0;
             }
 
+        }
+        else
+        {
+            // Every ring starts the next immunity from zero, not only the one that ended the last.
+            IMMUNITY_TIMER = 0;
         }
 
 	}

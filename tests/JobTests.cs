@@ -300,7 +300,7 @@ public class JobTests
         booster.positions = new[] { new Vector3(1, 2, 0) };
         booster.booster = first;
         booster.distance = 20;
-        BarPoint black = Ring(Black.color), later = Ring(Black.color);
+        BarPoint black = Ring(Black.color), later = Ring(Black.color), spare = Ring(Black.color);
         Frames(1);
         Assert.Single(GameObject.FindGameObjectsWithTag("booster"));
 
@@ -327,6 +327,15 @@ public class JobTests
 
         Frames(420);
         Hit(later, ball);
+        Assert.Equal(-10, BarPoint.score);
+
+        GameObject again = Make("Booster", "booster", 500);
+        again.AddComponent<MeshRenderer>();
+        again.AddComponent<Booster>();
+        Frames(1);
+        again.SendMessage("OnTriggerEnter", ballCollider);
+        Frames(490);
+        Hit(spare, ball);
         Assert.Equal(-10, BarPoint.score);
     }
 
