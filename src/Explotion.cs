@@ -35,26 +35,26 @@ public class Explotion : MonoBehaviour {
         if (gameObject.name == "ring1")
         {
 
-            GameObject heritage1 = Instantiate(Prefabstxt[0]);
-            heritage1.transform.parent = gameObject.transform;
-            heritage1.transform.localPosition = new Vector3(-0.176f, -0.151f, 0);
+            GameObject label = Instantiate(Prefabstxt[0]);
+            label.transform.parent = gameObject.transform;
+            label.transform.localPosition = new Vector3(-0.176f, -0.151f, 0);
 
 
         }
 
         else if (gameObject.name == "ring2")
         {
-            GameObject heritage1 = Instantiate(Prefabstxt[1]);
-            heritage1.transform.parent = gameObject.transform;
-            heritage1.transform.localPosition = new Vector3(0.176f, -0.151f, 0);
+            GameObject label = Instantiate(Prefabstxt[1]);
+            label.transform.parent = gameObject.transform;
+            label.transform.localPosition = new Vector3(0.176f, -0.151f, 0);
 
         }
 
         else if (gameObject.name == "ring3")
         {
-            GameObject heritage1 = Instantiate(Prefabstxt[2]);
-            heritage1.transform.parent = gameObject.transform;
-            heritage1.transform.localPosition = new Vector3(-0.165f, 0.135f, 0);
+            GameObject label = Instantiate(Prefabstxt[2]);
+            label.transform.parent = gameObject.transform;
+            label.transform.localPosition = new Vector3(-0.165f, 0.135f, 0);
 
 
 
@@ -62,9 +62,9 @@ public class Explotion : MonoBehaviour {
 
         else if (gameObject.name == "ring4")
         {
-            GameObject heritage1 = Instantiate(Prefabstxt[3]);
-            heritage1.transform.parent = gameObject.transform;
-            heritage1.transform.localPosition = new Vector3(0.165f, 0.135f, 0);
+            GameObject label = Instantiate(Prefabstxt[3]);
+            label.transform.parent = gameObject.transform;
+            label.transform.localPosition = new Vector3(0.165f, 0.135f, 0);
 
 
 
