@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class Booster : MonoBehaviour {
 
-    int r,rr;
+    int positionIndex, distanceSteps;
 
     public Vector3[] positions;
     public GameObject booster,ball;
     public int distance;
-    bool ins;
+    bool spawnedNext;
     GameObject particleHandler;
 
     // Use this for initialization
     void Start () {
-        ins = false;
+        spawnedNext = false;
         ball = GameObject.FindGameObjectWithTag("Player");
         particleHandler = GameObject.FindGameObjectWithTag("particles");
 
@@ -21,20 +21,20 @@ public class Booster : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-     if (!ins)
+     if (!spawnedNext)
         {
-            // Once the ball passes this booster, one more is placed ahead; ins stops it from
-            // spawning again before this one is destroyed.
+            // Once the ball passes this booster, one more is placed ahead; spawnedNext stops it
+            // from spawning again before this one is destroyed.
             if( ball.transform.position.z > gameObject.transform.position.z)
             {
-                r = Random.Range(0, positions.Length);
-                // The integer maximum is exclusive, so rr is 10 to 14; with distance 20 the next
-                // booster lands 200 to 280 units ahead.
-                rr = Random.Range(10, 15);            
-                GameObject clone =  Instantiate(booster, new Vector3(positions[r].x, positions[r].y, gameObject.transform.position.z + (distance * rr)), Quaternion.Euler(0, 0, 0));
+                positionIndex = Random.Range(0, positions.Length);
+                // The integer maximum is exclusive, so distanceSteps is 10 to 14; with distance 20
+                // the next booster lands 200 to 280 units ahead.
+                distanceSteps = Random.Range(10, 15);            
+                GameObject clone =  Instantiate(booster, new Vector3(positions[positionIndex].x, positions[positionIndex].y, gameObject.transform.position.z + (distance * distanceSteps)), Quaternion.Euler(0, 0, 0));
                 // The renderer is enabled explicitly in case the source object has it off.
                 clone.GetComponent<MeshRenderer>().enabled = true;
-                ins = true;
+                spawnedNext = true;
                 Destroy( gameObject, 2);
             }
         }
