@@ -16,7 +16,7 @@ public class ChangeRings : MonoBehaviour {
 
     public GameObject[] commentsArr;
 
-    int r;
+    int commentIndex;
 
 	// Update is called once per frame
 	void Update () {
@@ -44,14 +44,14 @@ public class ChangeRings : MonoBehaviour {
         }
         if (enableComment)
         {
-            // r is kept so hideComment hides the same comment that was shown.
-            r = Random.Range(0, commentsArr.Length);
-            commentsArr[r].SetActive(true);
+            // commentIndex is kept so hideComment hides the same comment that was shown.
+            commentIndex = Random.Range(0, commentsArr.Length);
+            commentsArr[commentIndex].SetActive(true);
             enableComment = false;
         }
         if (hideComment)
         {
-            commentsArr[r].SetActive(false);
+            commentsArr[commentIndex].SetActive(false);
             hideComment = false;
         }
 
