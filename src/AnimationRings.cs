@@ -28,10 +28,10 @@ public class AnimationRings : MonoBehaviour
 
         }
 
-        float distance1 = Vector3.Distance(CubeOff.position, transform.position);
+        float cubeOffDistance = Vector3.Distance(CubeOff.position, transform.position);
 
         // The ring deactivates itself once the "cubeoff" object comes within about 0.57 units.
-        if (distance1 < 0.5738686f)
+        if (cubeOffDistance < 0.5738686f)
         {
             gameObject.SetActive(false);
 
